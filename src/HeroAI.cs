@@ -91,6 +91,7 @@ public class HeroAI : MonoBehaviour {
 	public bool rightIsFree = true;
 	public bool leftIsFree = true;
 	private float forceJump;
+	private float groundSpeed;
 
 	/// <summary>
 	/// Set in Awake so other scripts can reach the hero from their own Start.
@@ -115,7 +116,7 @@ public class HeroAI : MonoBehaviour {
 	    setupUpgrades();
 		
 		// Self-restarting loop that drives distance and speed growth for the whole run.
-		StartCoroutine(CheckDistanse());
+		StartCoroutine("CheckDistanse");
 	}
 
     /// <summary>
@@ -171,11 +172,9 @@ public class HeroAI : MonoBehaviour {
     }
 
 	public void activatePowersMagnet() {
-		// The string form stops only coroutines started by name, and the one below starts from an
-		// IEnumerator, so a second pickup can leave the earlier timer running; that timer can
-		// switch the magnet off early.
+		// Started by name, so a second pickup stops the earlier timer and runs the full time again.
 		StopCoroutine("onPowersMagnet");
-		StartCoroutine(onPowersMagnet());
+		StartCoroutine("onPowersMagnet");
 	}
 	
 	public IEnumerator onPowersMagnet() {
@@ -188,7 +187,7 @@ public class HeroAI : MonoBehaviour {
 	
 	public void activateBlinking(float time) {
 		StopCoroutine("onBlinking");
-		StartCoroutine(onBlinking(time));
+		StartCoroutine("onBlinking", time);
 	}
 
 	/// <summary>
@@ -219,7 +218,10 @@ public class HeroAI : MonoBehaviour {
 		isJump = false;
 		StopCoroutine("onJump");
 		StopCoroutine("onPowersRocket");
-		StartCoroutine(onPowersRocket());
+		if (!isPowerUpRocket) {
+			groundSpeed = speed;
+		}
+		StartCoroutine("onPowersRocket");
 	}
 	
 	public IEnumerator onPowersRocket() {
@@ -236,22 +238,21 @@ public class HeroAI : MonoBehaviour {
 		yield return new WaitForSeconds(1F);
 		windEffect.gameObject.SetActive(true);
 		windEffect.Play();
-		// The rocket bonus is added here and taken off after rocketTime. A rocket restarted
-		// mid-flight skips the subtraction and leaves speed permanently raised.
-		speed += rocketSpeed;
+		// The rocket bonus is added to the speed the hero had before the first rocket of this
+		// flight, so a rocket restarted mid-flight does not add it twice.
+		speed = groundSpeed + rocketSpeed;
 		yield return new WaitForSeconds(rocketTime);
 		rocketEffect.SetActive(false);		
-		LeanTween.moveLocalY(gameObject, 0F, 2F);		
+		LTDescr landing = LeanTween.moveLocalY(gameObject, 0F, 2F);		
 		// Blinking covers the 2 s descent so landing on an obstacle is not fatal.
 		activateBlinking(6F);
 		windEffect.Stop();
 		windEffect.gameObject.SetActive(false);		
-		speed -= rocketSpeed;
+		speed = groundSpeed;
         SoundManager.instance.onStopTurbine();
 		yield return new WaitForSeconds(2F);
-		LeanTween.cancel(5);
-		// Cancels every tween in the scene, including lane swipes that are still running.
-		LeanTween.cancelAll();
+		// Cancels only the landing, so a lane change still running ends in its lane.
+		LeanTween.cancel(landing.id);
 		isPowerUpRocket = false;
 		animTest.instanse.onRunning();
 		// Restores the hard-coded default rather than any inspector value.
@@ -263,7 +264,7 @@ public class HeroAI : MonoBehaviour {
 	
 	public void activatePowersShield() {
 		StopCoroutine("onPowersShield");
-		StartCoroutine(onPowersShield());
+		StartCoroutine("onPowersShield");
 	}
 	
 	public IEnumerator onPowersShield() {
@@ -290,9 +291,11 @@ public class HeroAI : MonoBehaviour {
 		StartCoroutine(onStartRunning());             
 	}	
     private void OnEnable() {
+		EasyTouch.On_SwipeEnd += On_SwipeEnd;
 	}
 	
 	private void OnDestroy() {
+		EasyTouch.On_SwipeEnd -= On_SwipeEnd;
 	}
 	
     private void moveForward() {
@@ -378,7 +381,7 @@ public class HeroAI : MonoBehaviour {
 	public void onSwipeUp() {
 		if (!isDead && isStartRunning && !isPowerUpRocket && canSwipe) {
 			canSwipe = false;
-			StartCoroutine(onJump());
+			StartCoroutine("onJump");
 		}	
 	}
 	
@@ -390,7 +393,7 @@ public class HeroAI : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// EasyTouch handler. Right swipes do nothing here; left swipes check only canSwipe.
+	/// EasyTouch handler: each direction acts as the matching onSwipeLeft/Right/Up/Down.
 	/// </summary>
 	private void On_SwipeEnd(Gesture gesture) {
 		if (!isDead && isStartRunning) {
@@ -398,31 +401,18 @@ public class HeroAI : MonoBehaviour {
             	case EasyTouch.SwipeDirection.Left:         		                        
                 case EasyTouch.SwipeDirection.UpLeft:      		
                 case EasyTouch.SwipeDirection.DownLeft:                                        				
-                		if (!isOneWay && canSwipe) {
-		              		canSwipe = false;
-                			lastSwipePosotion = currentSwipePosotion;
-							currentSwipePosotion--;
-							if (currentSwipePosotion<0) {
-								currentSwipePosotion = 0;
-							}
-							swipeToPosition (currentSwipePosotion);
-						}
+                		onSwipeLeft();
                 	break;
                 case EasyTouch.SwipeDirection.Right:
                 case EasyTouch.SwipeDirection.UpRight:        		              
                 case EasyTouch.SwipeDirection.DownRight:
+                		onSwipeRight();
                 	break;
                 case EasyTouch.SwipeDirection.Up:
-                		if (!isPowerUpRocket && canSwipe) {
-		              		canSwipe = false;
-                			StartCoroutine(onJump());
-						}
+                		onSwipeUp();
                 	break; 
                 case EasyTouch.SwipeDirection.Down:        		              
-                		if (!isPowerUpRocket && canSwipe) {
-		              		canSwipe = false;
-                			StartCoroutine(onRoll());
-						}
+                		onSwipeDown();
                 	break;                                                
             }			
 		}		
@@ -470,9 +460,8 @@ public class HeroAI : MonoBehaviour {
 			additionalSpeed += plusSpeed;
 			GameManager.instanse.addDistanse();
 		}
-		// Restarts itself through an IEnumerator, so stopCheckDistanse's string-based
-		// StopCoroutine does not end this loop.
-		StartCoroutine(CheckDistanse());
+		// Restarts itself by name, so stopCheckDistanse's StopCoroutine ends this loop.
+		StartCoroutine("CheckDistanse");
 	}
 
 	private void swipeToPosition(int position, bool bRight = false) {
@@ -544,7 +533,7 @@ public class HeroAI : MonoBehaviour {
 		getUpEffect.gameObject.SendMessage("onStartTimer");
 		animTest.instanse.onRunning();
 		if (getUpFromSide) {
-			getUpFromSide = true;
+			getUpFromSide = false;
 			currentSwipePosotion = lastSwipePosotion;
 			swipeToPosition(lastSwipePosotion);
 		}	
