@@ -185,17 +185,17 @@ public static class Scenes {
         Fader();
 
         // The track: lanes at x -2, 0 and 2.
-        for (int i = 0; i < 5; i++) Coin("Coin" + (i + 1), 0, 10 + i * 2);
-        for (int i = 0; i < 5; i++) Coin("LeftCoin" + (i + 1), -2, 30 + i * 2);
+        for (int i = 0; i < 5; i++) Coin("Coin" + (i + 1), 0, 5 + i * 2);
+        for (int i = 0; i < 5; i++) Coin("LeftCoin" + (i + 1), -2, 28 + i * 2);
         void PowerUp(string name, float x, float z) {
             Box(name, HeroAI.strPowerUps, x, z, true).AddComponent<PowerUps>().activePowerUp = name;
         }
-        PowerUp("heart", -2, 15);
-        PowerUp("rocket", 2, 15);
+        PowerUp("heart", -2, 12);
+        PowerUp("rocket", 2, 12);
         PowerUp("magnet", 0, 25);
         PowerUp("shield", 2, 45);
         Box("Barrier", HeroAI.strObstacles, 0, 55, false, 1.8F, 1, 0.5F, layer: 11);
-        ObstaclesAI force = Box("ForceMove", HeroAI.strObstacles, -2, 65, true, 1.8F, 2, 1).AddComponent<ObstaclesAI>();
+        ObstaclesAI force = Box("ForceMove", HeroAI.strObstacles, -2, 65, true, 1.8F, 2, 1, Obj("Track").transform).AddComponent<ObstaclesAI>();
         force.isForceMove = true;
         force.forceMoveNumber = 1;
         GameObject train = Obj("Train");
@@ -203,11 +203,11 @@ public static class Scenes {
         for (int i = 0; i < 3; i++) Box("Car" + (i + 1), HeroAI.strObstacles, 0, 75 + i * 3, true, 1.8F, 3, 3, train.transform);
         for (int i = 0; i < 3; i++) {
             Box("LeftBlock" + (i + 1), HeroAI.strObstacles, -2, 90 + i * 10, false, layer: 11);
-            Box("RightBlock" + (i + 1), HeroAI.strObstacles, 2, 90 + i * 10, false, layer: 11);
+            Box("RightBlock" + (i + 1), HeroAI.strObstacles, 2, 95 + i * 10, false, layer: 11);
         }
         Box("Tunnel", HeroAI.strEnd, 0, 130, true, 6, 5, 20);
-        Box("OneWayOn", HeroAI.strOneWay, 0, 150, true, 6, 5, 1);
-        Box("OneWayOff", HeroAI.strOneWay, 0, 170, true, 6, 5, 1);
+        Box("OneWayOn", HeroAI.strOneWay, 0, 20, true, 6, 5, 0.5F);
+        Box("OneWayOff", HeroAI.strOneWay, 0, 24, true, 6, 5, 0.5F);
     }
 
     static void Shop() {
