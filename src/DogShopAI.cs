@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Shop screen. PlayerPrefs "dog_N" holds character N's state: 1 means owned, above 1 shows the ad
-/// prompt with N-1 ads left, and a missing key reads as 0.
+/// prompt with N-1 ads left, and 0 (a missing key) means no countdown, for a character with no ads.
 /// </summary>
 public class DogShopAI : MonoBehaviour
 {
@@ -165,19 +165,19 @@ public class DogShopAI : MonoBehaviour
 		
 		int watchAmount = 0;
 		
-		if (currentDog == 2)
+		if (j == 2)
 		{
 			watchAmount = set.watchToUnlockDog2;
 		}
-		if (currentDog == 3)
+		if (j == 3)
 		{
 			watchAmount = set.watchToUnlockDog3;
 		}
-		if (currentDog == 4)
+		if (j == 4)
 		{
 			watchAmount = set.watchToUnlockDog4;
 		}
-		if (currentDog == 5)
+		if (j == 5)
 		{
 			watchAmount = set.watchToUnlockDog5;
 		}
@@ -185,6 +185,13 @@ public class DogShopAI : MonoBehaviour
 		
 		
 		int shopDog = PlayerPrefs.GetInt("dog_"+j.ToString());
+		// A character not yet owned starts its ad countdown at count + 1, so the ads unlock it.
+		if (shopDog == 0 && watchAmount > 0)
+		{
+			shopDog = watchAmount + 1;
+			PlayerPrefs.SetInt("dog_"+j.ToString(), shopDog);
+			PlayerPrefs.Save();
+		}
 		
 		int rate = PlayerPrefs.GetInt("rate");
 

@@ -34,6 +34,17 @@ public class PickupTests : GameTest {
     }
 
     [Fact]
+    public void A_second_blinking_restarts_its_time() {
+        Play(GameManager.MissionType.PowerUps, 9);
+        RunUntil(() => At.z > 14);
+        Hero.activateBlinking(4);
+        Engine.Run(3);
+        Hero.activateBlinking(4);
+        RunUntil(() => At.z > 57, 5);
+        Assert.Equal(0, PlayerPrefs.GetInt("death"));
+    }
+
+    [Fact]
     public void A_heart_adds_a_life() {
         Play(GameManager.MissionType.PowerUps, 9);
         Engine.Run(0.2F);
@@ -54,7 +65,9 @@ public class PickupTests : GameTest {
         Assert.Equal(11, Hero.speed);
         Assert.True(GameManager.instanse.coinNumber > 5);
         Hero.activatePowersRocket();
-        RunUntil(() => !Hero.isPowerUpRocket, 15);
+        Engine.Run(11);
+        Assert.True(Hero.isPowerUpRocket);
+        RunUntil(() => !Hero.isPowerUpRocket, 3);
         Engine.Run(1);
         Assert.Equal(0, At.y, 1);
         Assert.Equal(6, Hero.speed);

@@ -12,6 +12,10 @@ public class RunTests : GameTest {
         Assert.True(GameManager.instanse.distanseNumber >= 5);
         Assert.Equal(GameManager.instanse.distanseNumber.ToString(), Text("Distanse"));
         Assert.True(Hero.GetComponent<CharacterController>().velocity.z > early);
+        Hero.stopCheckDistanse();
+        int distanse = GameManager.instanse.distanseNumber;
+        Engine.Run(1);
+        Assert.Equal(distanse, GameManager.instanse.distanseNumber);
     }
 
     [Fact]
