@@ -34,8 +34,4 @@ public class ShopAI : MonoBehaviour {
         return PlayerPrefs.GetInt("death") >= set.showRateMeAfterDeath && PlayerPrefs.GetInt("rate") == 0
             && GameManager.deltaTimeFromSettingDate();
     }
-
-    public void onBack() {
-        Application.LoadLevel(0);
-    }
 }

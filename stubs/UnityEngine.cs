@@ -274,8 +274,7 @@ public class AudioClip : Object { }
 public class AudioSource : Behaviour {
     public AudioClip clip;
     public bool isPlaying;
-    public AudioClip lastPlayed;
-    public void PlayOneShot(AudioClip c) => lastPlayed = c;
+    public void PlayOneShot(AudioClip c) { }
     public void Play() => isPlaying = true;
     public void Stop() => isPlaying = false;
 }
