@@ -218,7 +218,6 @@ public static class Random {
 public static class Time {
     public static float deltaTime => Engine.step;
     public static float smoothDeltaTime => Engine.step;
-    public static float time => (float)Engine.now;
 }
 
 public static class Input {
@@ -228,7 +227,6 @@ public static class Input {
     // Set by the host between frames: where the pointer is and whether the button is down.
     public static void SetMouse(Vector3 position, bool down) { mousePosition = position; held = down; }
     internal static void EndFrame() => wasHeld = held;
-    public static bool GetMouseButton(int button) => held;
     public static bool GetMouseButtonDown(int button) => held && !wasHeld;
     public static bool GetMouseButtonUp(int button) => !held && wasHeld;
 }
@@ -286,11 +284,9 @@ public class AnimationState {
 
 public class Animation : Behaviour {
     Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-    string playing;
     public AnimationState this[string clip] => states.TryGetValue(clip, out AnimationState s) ? s : states[clip] = new AnimationState();
-    public void CrossFade(string clip) => playing = clip;
+    public void CrossFade(string clip) { }
     public void Sample() { }
-    public bool IsPlaying(string clip) => playing == clip;
 }
 
 public class Animator : Behaviour { }
