@@ -37,10 +37,10 @@ public class DogShopAI : MonoBehaviour
 	void Start ()
 	{
 		set = (GameSetting)Resources.Load("setting", typeof(GameSetting));
-		updateCoins();
-		loadDogInformation(currentDog);
 		// Needs `set` from the line above, so it cannot run in Awake.
 		canShowRate = deathCount >= set.showRateMeAfterDeath;
+		updateCoins();
+		loadDogInformation(currentDog);
 	}
 	void OnDestroy()
 	{
@@ -246,7 +246,7 @@ public class DogShopAI : MonoBehaviour
 			else
 			{
 				rateObject.SetActive(false);
-				watchObject.SetActive(true);
+				watchObject.SetActive(watchPromtShowed);
 			}
 
 			buyBtn.SetActive(true);

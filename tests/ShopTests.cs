@@ -67,6 +67,7 @@ public class ShopTests : GameTest {
         PlayerPrefs.SetInt("coins", 600);
         Engine.Load("dogshop");
         Engine.Step();
+        Assert.False(Shown("DogWatch"));
         Player.Tap("DogShop", "onLeft");
         Assert.Equal(0, GameObject.Find("Dogs").transform.localPosition.x);
         for (int i = 0; i < 5; i++) {
