@@ -670,13 +670,13 @@ public class HeroAI : MonoBehaviour {
 	}
 	
 	private void OnTriggerStay(Collider other) {
-		if (other.gameObject.tag == "End") {
+		if (other.gameObject.tag == strEnd) {
 			isInTunnel = true;
 		}
 	}
 	
 	private void OnTriggerExit(Collider other) {
-		if (other.gameObject.tag == "End") {
+		if (other.gameObject.tag == strEnd) {
 			isInTunnel = false;
 		}
 	}
