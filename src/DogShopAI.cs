@@ -97,11 +97,11 @@ public class DogShopAI : MonoBehaviour
 	{
 		// Stamps the timer named by timerId, which loadDogInformation sets to "dog"+N.
 		GameManager.setWatchTime(WatchVideoDelayAI.instanse.timerId);
-		int q = PlayerPrefs.GetInt("dog_"+currentDog);
+		int shopDog = PlayerPrefs.GetInt("dog_"+currentDog);
 		// Counts down toward 1, the owned value. With 3 stored, one ad leaves 2 and the label
 		// reads "1".
-		q--;
-		PlayerPrefs.SetInt("dog_"+currentDog, q);
+		shopDog--;
+		PlayerPrefs.SetInt("dog_"+currentDog, shopDog);
 		PlayerPrefs.Save();
 		
 		loadDogInformation(currentDog);
@@ -142,7 +142,7 @@ public class DogShopAI : MonoBehaviour
 		// prices is indexed from 0, so it needs at least maxDogs entries.
 		if (coins >= prices[currentDog - 1])
 		{
-			coins -= prices[currentDog - 1];;
+			coins -= prices[currentDog - 1];
 			PlayerPrefs.SetInt("coins",coins);
 			
 			PlayerPrefs.SetInt("dog_"+currentDog,1);
@@ -161,7 +161,7 @@ public class DogShopAI : MonoBehaviour
 	}
 	private void loadDogInformation(int j)
 	{
-		WatchVideoDelayAI.instanse.timerId = "dog"+j.ToString();;
+		WatchVideoDelayAI.instanse.timerId = "dog"+j.ToString();
 		
 		int watchAmount = 0;
 		
