@@ -30,11 +30,11 @@ public class LevelCompleteAI : MonoBehaviour {
         if (starsNum > 3) {
             starsNum = 3;
         }
-        int startCur = PlayerPrefs.GetInt("stars_" + GameManager.currentLevel.ToString());
-        if (starsNum > startCur) {
-            startCur = starsNum;
+        int savedStars = PlayerPrefs.GetInt("stars_" + GameManager.currentLevel.ToString());
+        if (starsNum > savedStars) {
+            savedStars = starsNum;
         }
-        PlayerPrefs.SetInt("stars_" + GameManager.currentLevel.ToString(), startCur);
+        PlayerPrefs.SetInt("stars_" + GameManager.currentLevel.ToString(), savedStars);
         PlayerPrefs.Save();
         // Unlocks the next level only when the finished level was the newest one, so replaying an
         // old level does not skip ahead.
