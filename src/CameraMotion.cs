@@ -12,9 +12,7 @@ public class CameraMotion : MonoBehaviour {
 	void LateUpdate () {
         // Runs in LateUpdate so it follows the target after it has moved this frame; 12f sets how
         // tightly it trails.
-        Vector3 pos = Vector3.Lerp(transform.position, target.position, 12f * Time.deltaTime);
-        Quaternion rot = Quaternion.Lerp(transform.rotation, target.rotation, 12f * Time.deltaTime);
-        transform.position = pos;
-        transform.rotation = rot;
+        transform.position = Vector3.Lerp(transform.position, target.position, 12f * Time.deltaTime);
+        transform.rotation = Quaternion.Lerp(transform.rotation, target.rotation, 12f * Time.deltaTime);
 	}
 }

@@ -313,8 +313,7 @@ public class HeroAI : MonoBehaviour {
 				} else {
 					// Jump grows with the extra speed: with speed 6, additionalSpeed 2, jumpSpeed
 					// 8, the ratio is (6+1)/6, giving 8 + 8*1.1667/2 ≈ 12.67.
-					float jump = jumpSpeed + (jumpSpeed * ((speed + additionalSpeed / 2F)  / speed) / 2F);
-					moveDirection.y =  jump;
+					moveDirection.y = jumpSpeed + (jumpSpeed * ((speed + additionalSpeed / 2F)  / speed) / 2F);
 				}
             }
         }
