@@ -198,12 +198,12 @@ public class HeroAI : MonoBehaviour {
 	public IEnumerator onBlinking(float t) {
 		Physics.IgnoreLayerCollision(10, 11, true);
 		isBlinking = true;
-		bool isHide = false;
+		bool isShown = false;
 		for(int i = 0; i <= 50; i++) {
 			yield return new WaitForSeconds(t/50F);	
-			isHide = !isHide;
+			isShown = !isShown;
 			if(skin) {
-				skin.enabled = isHide;
+				skin.enabled = isShown;
 			}
 		}
 		yield return new WaitForSeconds(t/50F);
